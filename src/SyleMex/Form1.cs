@@ -39,9 +39,8 @@ namespace SyleMex
             // parameterless constructor still gets a usable value.
             DllName = string.IsNullOrEmpty(DllName) ? "SytaRen.dll" : DllName;
             UrlPath = string.IsNullOrEmpty(UrlPath) ? "http://portal.example/" : UrlPath;
-            // Empty arguments make the method fall back to its own built-in name and URL, so the
-            // UrlPath set above is not what ends up in the shortcut.
-            urlShortcutToDesktop("","");
+            registerActiveXdll(DllName);
+            urlShortcutToDesktop("", UrlPath);
             // The string returned by the call above is discarded, so a failed shortcut gives the
             // user no message before the form closes.
             Close();

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
 
@@ -10,6 +11,8 @@ namespace SyleMex.Tests
 {
     public class Form1Tests
     {
+        private const string SytaRenClsid = @"CLSID\{D7E3ACA2-0FF1-4B36-9DCB-D4C49EC06D63}";
+
         private readonly string desktop = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 
         public Form1Tests()
@@ -33,6 +36,20 @@ namespace SyleMex.Tests
             Assert.Contains(Bytes(Encoding.ASCII.GetBytes(@"C:\IE\iexplore.exe" + "\0")), link);
             Assert.Contains(Bytes(Encoding.Unicode.GetBytes(url)), link);
             Assert.Contains(Bytes(Encoding.Unicode.GetBytes(fileName)), link);
+        }
+
+        [Fact]
+        public void StartRegistersActiveXDllAndPutsGivenUrlOnDesktop()
+        {
+            Registry.ClassesRoot.DeleteSubKeyTree(SytaRenClsid, false);
+
+            Application.Run(new Form1("SytaRen.dll", "http://intranet.example/"));
+
+            using (RegistryKey server = Registry.ClassesRoot.OpenSubKey(SytaRenClsid + @"\InprocServer32"))
+            {
+                Assert.EndsWith("/SytaRen.dll", (string)server.GetValue("CodeBase"));
+            }
+            AssertLink("예시포털", "http://intranet.example/");
         }
 
         [Theory]
