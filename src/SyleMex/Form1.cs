@@ -40,9 +40,11 @@ namespace SyleMex
             DllName = string.IsNullOrEmpty(DllName) ? "SytaRen.dll" : DllName;
             UrlPath = string.IsNullOrEmpty(UrlPath) ? "http://portal.example/" : UrlPath;
             registerActiveXdll(DllName);
-            urlShortcutToDesktop("", UrlPath);
-            // The string returned by the call above is discarded, so a failed shortcut gives the
-            // user no message before the form closes.
+            string shortcutMessage = urlShortcutToDesktop("", UrlPath);
+            if (!string.IsNullOrEmpty(shortcutMessage))
+            {
+                MessageBox.Show(shortcutMessage);
+            }
             Close();
         }
 
@@ -63,6 +65,8 @@ namespace SyleMex
             process.Start();
             // Closing stdin keeps RegAsm from waiting on input that will never come.
             process.StandardInput.Close();
+            // Error output is drained in the background, so a full pipe can't stop the tool.
+            process.BeginErrorReadLine();
             // ReadToEnd blocks until the process closes its output, so by the time WaitForExit
             // runs the tool has already finished writing.
             string sLog = process.StandardOutput.ReadToEnd();
