@@ -109,15 +109,12 @@ namespace SyleMex
             try
             {
                 //Create a new Desktop URL Shortcut
-                string deskDir = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                string sLinkFile = System.IO.Path.Combine(deskDir, linkName + ".lnk");
                 WshShell shell = new WshShell();
                 IWshShortcut shortCut;
 
                 //바탕화면 바로가기 생성(shortcut file 이름)
                 string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                // This is the same path as sLinkFile, built by hand; a shortcut with the same name
-                // already on the desktop is overwritten on Save.
+                // A shortcut with the same name already on the desktop is overwritten on Save.
                 shortCut = (IWshShortcut)shell.CreateShortcut(desktopPath + "\\" + linkName + ".lnk");
 
                 //TargetPath를 IE의 설치 경로로 지정
